@@ -217,6 +217,8 @@ public class CarController : MonoBehaviour {
 				c.sidewaysFriction = f;
 			}
 		}
+		// Metres a driven wheel covers per second for each rpm
+		rpmtodist = 2f * Mathf.PI * (drivenF ? wheels[0] : wheels[2]).col.radius / 60f;
 		// Centre of mass modifications
 		//
 		rigidbody.centerOfMass += shiftCentre;

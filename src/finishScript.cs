@@ -34,8 +34,6 @@ public class finishScript : MonoBehaviour {
 			// Writes the unlock to disk before the scene changes, so it survives the app closing.
 			PlayerPrefs.Save ();
 				Application.LoadLevel ("levelMenu");
-	
-			StartApp.StartAppWrapper.showAd ();
 		}
     }
 		

@@ -91,7 +91,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void TurningWheelsPlayTheEngine() {
+	public void TurningWheelsPlayTheEngineAndCountDistance() {
 		CarController car = Program.Build("scene2").car;
 		Frames(1);
 		foreach (WheelCollider w in Program.Colliders()) w.rpm = 100;
@@ -99,6 +99,8 @@ public class JobTests {
 		AudioSource audio = (AudioSource)car.GetComponent(typeof(AudioSource));
 		Assert.True(car.MotorRunning);
 		Assert.Equal(1 + (car.MotorRPM - 500) / 2000 * 2.5f, audio.pitch, 4);
+		// 100 rpm on a 0.25 m wheel for one second
+		Assert.Equal(100 * 2 * Math.PI * 0.25 / 60, car.TotalDistance, 3);
 	}
 
 	[Fact]
@@ -131,6 +133,7 @@ public class JobTests {
 	[Theory]
 	[InlineData("scene2", 0, 0, -243, null, null)]
 	[InlineData("scene2", 0, 0, -242, "levelMenu", "sahne3")]
+	[InlineData("scene1", 0, 0, -408, "levelMenu", "sahne2")]
 	[InlineData("scene3", -221, 0, 0, "levelMenu", "sahne4")]
 	[InlineData("scene8", 0, 228, 441, null, null)]
 	[InlineData("scene8", 0, 229, 441, "levelMenu", "sahne9")]
