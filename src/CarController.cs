@@ -52,7 +52,7 @@ public class CarController : MonoBehaviour {
 	public float torque   = 100f;
 	public float brakeTorque = 2000f;
 	public float wheelWeight = 3f;
-	public Vector3 shiftCentre = new Vector3(0f,0f,0f); // Adjust centre of mass horizonally and vertically
+	public Vector3 shiftCentre = new Vector3(0f,0f,0f); // Adjust centre of mass horizontally and vertically
 	
 	// Differential drive
 	//
@@ -370,12 +370,12 @@ public class CarController : MonoBehaviour {
 			
 			// Torque to wheel
 			if (w.motor) {
-				// Apply a torque limiter to replimicate a limited slip differential
+				// Apply a torque limiter to replicate a limited slip differential
 				if (Mathf.Abs(col.rpm) > Mathf.Abs(wantedRPM)) {
 					col.motorTorque = 0;
 				} else {
 					float s = col.motorTorque;
-					// Inertia simulationusing a low pass smoothing function
+					// Inertia simulation using a low pass smoothing function
 					if (!geri) {
 						col.motorTorque = s * 0.9f + motor * 0.1f;
 					}
